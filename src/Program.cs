@@ -30,22 +30,28 @@ namespace TestRegistry
                 return false;
             }
 
-            // Key is relative to HKLM; a missing key or denied read access returns null here, both
-            // treated as not found.
-            using (RegistryKey localKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key))
+            // Key is relative to HKLM; a missing key returns null here and denied read access throws a
+            // SecurityException, both treated as not found.
+            try
             {
-                if (localKey != null)
+                using (RegistryKey localKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key))
                 {
-                    object valueObj = localKey.GetValue(value);
-
-                    if (valueObj != null)
+                    if (localKey != null)
                     {
-                        // Values whose text form is empty count as missing; a binary or
-                        // multi-string value's ToString gives its type name, so it passes whenever
-                        // present.
-                        return !string.IsNullOrEmpty(valueObj.ToString());
+                        object valueObj = localKey.GetValue(value);
+
+                        if (valueObj != null)
+                        {
+                            // Values whose text form is empty count as missing; a binary or
+                            // multi-string value's ToString gives its type name, so it passes whenever
+                            // present.
+                            return !string.IsNullOrEmpty(valueObj.ToString());
+                        }
                     }
                 }
+            }
+            catch (System.Security.SecurityException)
+            {
             }
 
             return false;

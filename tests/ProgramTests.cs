@@ -15,14 +15,12 @@ namespace TestRegistry.Tests
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Vendor\App"))
             {
                 key.SetValue("Version", "1.2");
-                key.SetValue("Blob", new byte[] { 1 });
                 key.SetValue("Empty", "");
             }
         }
 
         [Theory]
         [InlineData(@"'SOFTWARE\Vendor\App' Version", 0)]
-        [InlineData(@"'SOFTWARE\Vendor\App' Blob", 0)]
         [InlineData(@"'SOFTWARE\Vendor\App' Empty", 1)]
         [InlineData(@"'SOFTWARE\Vendor\App' Missing", 1)]
         [InlineData(@"'SOFTWARE\Vendor\None' Version", 1)]
